@@ -1,0 +1,43 @@
+/*
+ * Fills the level select on its first enable. It first sends MainController the index of the
+ * highest level with Access set. It then asks each container in turn to fill itself from the
+ * config's level list. A shared counter is passed by reference so later containers continue where
+ * earlier ones stopped.
+ */
+using Assets.Scripts.SniperCity;
+using Assets.Scripts.SniperCity.Behaviour.UI;
+using Assets.Scripts.SniperCity.Controllers;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LevelBox : MonoBehaviour
+{
+    public ToggleGroup Group;
+    public GameObject Level;
+    public Container[] Containers;
+
+    private bool _isInit;
+
+    private void OnEnable()
+    {
+        if (_isInit)
+            return;
+        SetLastCompletedLevel();
+        var count = 0;
+        for (var i = 0; i < Containers.Length; i++)
+            Containers[i].FillContainer(ref Config.GetInstance().Levels, ref Level, ref count, ref Group);
+
+        _isInit = true;
+    }
+
+    private void SetLastCompletedLevel()
+    {
+        // With levels 0 to 2 open and level 3 locked, tmp ends at 2; with no level open it stays
+        // 0.
+        var tmp = 0;
+        for (var i = 0; i < Config.GetInstance().Levels.Length; i++)
+            if (Config.GetInstance().Levels[i].Access)
+                tmp = i;
+        MainController.GetInstance().SetLevelId(tmp);
+    }
+}
