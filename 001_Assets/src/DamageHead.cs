@@ -1,5 +1,5 @@
 /*
- * Head hit zone: passes double damage to the linked HealthElement, tagged as a head kill; a hit of
+ * Head hit zone: passes double damage to the linked HealthElement, tagged as a headshot; a hit of
  * 10 deals 20.
  */
 using Assets.Scripts.SniperCity;
@@ -13,7 +13,7 @@ public class DamageHead : Damageable
 
     public override void Hit(int damage)
     {
-        healthElement.ReceiveDamage(damage*2, Kill.Head);
+        healthElement.ReceiveDamage(damage*2, Kill.Headshot);
     }
 
     #endregion

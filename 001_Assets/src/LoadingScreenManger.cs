@@ -22,6 +22,9 @@ public class LoadingScreenManger : MonoBehaviour
 
     [Header("Visualize")]
     public Text VisualizeLabel;
+    public LoadingProgress Progress;
+    public LoadingIcon Beginning, Done;
+    public LoadingOverlay Overlay;
 
     private AsyncOperation _asyncOperation;
     [Header("Loading")]
@@ -64,7 +67,10 @@ public class LoadingScreenManger : MonoBehaviour
         // Polls once per frame until the reported progress is approximately 0.9; finishing is left
         // to the event handlers.
         while(!Mathf.Approximately(_asyncOperation.progress, 0.9f))
+        {
+            Progress.SetProgress(_asyncOperation.progress);
             yield return null;
+        }
     }
 
     private void StartOperation(int levelNum)
@@ -87,6 +93,9 @@ public class LoadingScreenManger : MonoBehaviour
     private void ShowLoadingVisuals()
     {
         VisualizeLabel.text = BeginningText;
+        Beginning.SetActiveIcon(true);
+        Done.SetActiveIcon(false);
+        Overlay.SetFade(1f, 0.25f);
     }
 
     private void SceneManager_sceneLoaded(Scene arg0, LoadSceneMode arg1)
@@ -110,5 +119,9 @@ public class LoadingScreenManger : MonoBehaviour
     private void ShowCompletionVisuals()
     {
         VisualizeLabel.text = DoneText;
+        Progress.SetProgress(1f);
+        Beginning.SetActiveIcon(false);
+        Done.SetActiveIcon(true);
+        Overlay.SetFade(0f, 0.25f);
     }
 }

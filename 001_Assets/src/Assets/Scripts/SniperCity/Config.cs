@@ -128,6 +128,9 @@ namespace Assets.Scripts.SniperCity
             };
             Inventory.Current = Inventory.Items[0];
             Levels = new Level[30];
+            for (int i = 0; i < Levels.Length; i++)
+                Levels[i] = new Level();
+            Levels[0].Access = true;
         }
 
         /// <summary>
