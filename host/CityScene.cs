@@ -93,8 +93,8 @@ public static class CityScene
     }
 
     /// <summary>
-    /// 30 levels, all started from the rooftop at the origin looking north; level n holds 2 + (n-1)/3
-    /// guards on routes spread in front of the sniper.
+    /// 30 levels, all started at the origin looking north; level n holds 2 + (n-1)/3 guards. From
+    /// level 2 on they stand in a file straight ahead, just beyond the guards' sight.
     /// </summary>
     private static LevelSpawner[] Levels(GameObject guard)
     {
@@ -106,7 +106,7 @@ public static class CityScene
             {
                 Vector3 at = n == 0 && k == 0 ? new Vector3(0f, 0f, 50f)
                     : n == 0 ? Quaternion.Euler(0f, 11.25f, 0f) * new Vector3(0f, 0f, 70f) + new Vector3(0f, -0.75f, 0f)
-                    : Quaternion.Euler(0f, k * 20f - 40f, 0f) * new Vector3(0f, 0f, 40f + 10f * (k % 3));
+                    : new Vector3(0f, 0f, 62f + 4f * k);
                 var route = new GameObject("Route " + (n + 1) + "." + (k + 1));
                 route.transform.position = at;
                 levels[n].Spawners[k] = new Spawner { WaypointRoute = route, AI = guard };

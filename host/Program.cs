@@ -18,6 +18,26 @@ public static class Program
     public static void Main()
     {
         CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+        Register();
+        Engine.Start(0);
+        Engine.RunFrame();
+
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            if (line.Contains(" #")) line = line.Substring(0, line.IndexOf(" #"));
+            string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0 || words[0].StartsWith("#")) continue;
+            Console.WriteLine("> " + line.Trim());
+            if (words[0] == "quit") return;
+            try { Run(words); }
+            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) { Console.WriteLine("usage: see the README"); }
+        }
+    }
+
+    /// <summary>The game's layers and its three scenes by build index.</summary>
+    public static void Register()
+    {
         Engine.LayerNames[0] = "Default";
         Engine.LayerNames[5] = "UI";
         Engine.LayerNames[8] = "Enemy";
@@ -26,19 +46,6 @@ public static class Program
         Engine.AddScene(0, "Menu", MenuScene.Build);
         Engine.AddScene(1, "City", CityScene.Build);
         Engine.AddScene(2, "Loading", LoadingScene.Build);
-        Engine.Start(0);
-        Engine.RunFrame();
-
-        string line;
-        while ((line = Console.ReadLine()) != null)
-        {
-            string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            if (words.Length == 0 || words[0].StartsWith("#")) continue;
-            Console.WriteLine("> " + line.Trim());
-            if (words[0] == "quit") return;
-            try { Run(words); }
-            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) { Console.WriteLine("usage: see the README"); }
-        }
     }
 
     private static void Run(string[] words)

@@ -1,0 +1,10 @@
+using Xunit;
+
+public class SmokeTests
+{
+    [Fact]
+    public void StartShowsTheMenu()
+    {
+        Assert.Contains("scene Menu", Play.Run("show"));
+    }
+}
