@@ -106,7 +106,7 @@ public static class CityScene
             {
                 Vector3 at = n == 0 && k == 0 ? new Vector3(0f, 0f, 50f)
                     : n == 0 ? Quaternion.Euler(0f, 11.25f, 0f) * new Vector3(0f, 0f, 70f) + new Vector3(0f, -0.75f, 0f)
-                    : new Vector3(0f, 0f, 62f + 4f * k);
+                    : new Vector3(0f, 0f, 60f + n + 4f * k);
                 var route = new GameObject("Route " + (n + 1) + "." + (k + 1));
                 route.transform.position = at;
                 levels[n].Spawners[k] = new Spawner { WaypointRoute = route, AI = guard };
@@ -123,7 +123,7 @@ public static class CityScene
         manager.FX = Ui.Audio(manager);
         manager.Tap = new AudioClip { name = "Tap" };
 
-        var game = Ui.Add<GamePanel>("Game", canvas);
+        var game = Ui.Add<GamePanel>("GamePanel", canvas);
         game.Radar = Ui.Add<Radar>("Radar", game.transform);
         game.Radar.Player = sniper;
         game.Radar.Blip = Ui.Prefab(Ui.Add<Image>("Blip", null)).gameObject;
@@ -138,16 +138,16 @@ public static class CityScene
         Ui.Place(game.Fire, Vector2.right, -250f, 250f);
         Ui.Place(game.Aim, Vector2.right, -250f, 450f);
 
-        Ui.Fill(Ui.Add<PausePanel>("Pause", canvas));
-        var win = Ui.Add<WinPanel>("Win", canvas);
+        Ui.Fill(Ui.Add<PausePanel>("PausePanel", canvas));
+        var win = Ui.Add<WinPanel>("WinPanel", canvas);
         win.Stars = Ui.Fill(Ui.Add<Stars>("Stars", win.transform));
         Ui.Fill(win);
-        Ui.Fill(Ui.Add<LosePanel>("Lose", canvas));
-        Ui.Fill(Ui.Add<OutOfAmmoPanel>("OutOfAmmo", canvas));
-        var complete = Ui.Add<CompletePanel>("Complete", canvas);
+        Ui.Fill(Ui.Add<LosePanel>("LosePanel", canvas));
+        Ui.Fill(Ui.Add<OutOfAmmoPanel>("OutOfAmmoPanel", canvas));
+        var complete = Ui.Add<CompletePanel>("CompletePanel", canvas);
         complete.Stars = Ui.Fill(Ui.Add<Stars>("Stars", complete.transform));
         Ui.Fill(complete);
-        var select = Ui.Add<SelectWeaponPanel>("SelectWeapon", canvas);
+        var select = Ui.Add<SelectWeaponPanel>("SelectWeaponPanel", canvas);
         select.WeaponItem = Ui.Fill(Ui.Prefab(Ui.Add<WeaponItem>("WeaponItem", null))).gameObject;
         select.Container = Ui.Add<Container>("Container", select.transform);
         Ui.Fill(select);

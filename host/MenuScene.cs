@@ -26,11 +26,11 @@ public static class MenuScene
         manager.FX = Ui.Audio(manager);
         manager.Tap = new AudioClip { name = "Tap" };
 
-        var main = Ui.Fill(Ui.Add<MainPanel>("Main", canvas));
+        var main = Ui.Fill(Ui.Add<MainPanel>("MainPanel", canvas));
         main.gameObject.AddComponent<ReseterIAS>().Banner = Banner.Main;
         MoneyLabel(main.transform);
 
-        var level = Ui.Fill(Ui.Add<LevelPanel>("Level", canvas));
+        var level = Ui.Fill(Ui.Add<LevelPanel>("LevelPanel", canvas));
         var levelBox = Ui.Add<LevelBox>("LevelBox", level.transform);
         levelBox.Group = levelBox.gameObject.AddComponent<ToggleGroup>();
         levelBox.Level = LevelItem();
@@ -38,14 +38,14 @@ public static class MenuScene
         for (int i = 0; i < levelBox.Containers.Length; i++)
             levelBox.Containers[i] = Ui.Add<Container>("Container", levelBox.transform);
 
-        var settings = Ui.Fill(Ui.Add<SettingsPanel>("Settings", canvas));
+        var settings = Ui.Fill(Ui.Add<SettingsPanel>("SettingsPanel", canvas));
         var options = Ui.Fill(Ui.Add<Options>("Options", settings.transform));
         Ui.Slider(options.Sensitivity, 0.5f, 2f, 1.25f).onValueChanged.AddListener(settings.OnSensitivityChange);
         options.Handed.options.Add(new Dropdown.OptionData("Left"));
         options.Handed.options.Add(new Dropdown.OptionData("Right"));
         options.Handed.onValueChanged.AddListener(settings.OnHandedChange);
 
-        var store = Ui.Fill(Ui.Add<StorePanel>("Store", canvas));
+        var store = Ui.Fill(Ui.Add<StorePanel>("StorePanel", canvas));
         var showcase = Ui.Add<GunShowcase>("GunShowcase", store.transform);
         showcase.Content = Ui.Node("Content", showcase.transform).transform;
         Ui.Fill(showcase);
@@ -53,7 +53,7 @@ public static class MenuScene
         Ui.Add<Button>("Next", store.transform).onClick.AddListener(showcase.NextItem);
         MoneyLabel(store.transform);
 
-        var preClose = Ui.Fill(Ui.Add<PreClosePanel>("PreClose", canvas));
+        var preClose = Ui.Fill(Ui.Add<PreClosePanel>("PreClosePanel", canvas));
         preClose.gameObject.AddComponent<ReseterIAS>().Banner = Banner.BackScreen;
     }
 

@@ -139,7 +139,10 @@ public static class Program
     {
         Console.WriteLine("scene " + Engine.SceneName + ", time scale " + F(Time.timeScale));
         foreach (Camera c in Object.FindObjectsOfType<Camera>().Where(c => c.enabled))
-            Console.WriteLine("camera " + c.name + " fov " + F(c.fieldOfView) + (c.cullingMask == -1 ? "" : " sees " + string.Join(",", Enumerable.Range(0, 32).Where(l => (c.cullingMask & (1 << l)) != 0).Select(l => Engine.LayerNames[l]))));
+        {
+            float pitch = Mathf.DeltaAngle(0f, c.transform.eulerAngles.x);
+            Console.WriteLine("camera " + c.name + " fov " + F(c.fieldOfView) + (c.orthographicSize != 5f ? " size " + F(c.orthographicSize) : "") + (pitch != 0f ? " pitch " + F(pitch) : "") + (c.cullingMask == -1 ? "" : " sees " + string.Join(",", Enumerable.Range(0, 32).Where(l => (c.cullingMask & (1 << l)) != 0).Select(l => Engine.LayerNames[l]))));
+        }
         var sniper = Object.FindObjectOfType<PlayerManager>();
         if (sniper != null)
             Console.WriteLine("sniper yaw " + F(sniper.transform.eulerAngles.y) + " pitch " + F(Mathf.DeltaAngle(0f, sniper.transform.eulerAngles.x)) + " health " + F(sniper.Health));

@@ -30,6 +30,7 @@ namespace UnityEngine
         private static readonly Dictionary<int, (string Name, Action Build)> Scenes = new Dictionary<int, (string, Action)>();
 
         internal static int CurrentScene = -1;
+        internal static int Frame;
         private static bool _building;
         private static int _pendingScene = -1;
         internal static AsyncOperation PendingLoad;
@@ -57,12 +58,13 @@ namespace UnityEngine
 
         public static void RunFrame()
         {
+            Frame++;
             Time.Advance();
             ForEachLive(b => { if (!b.Started) { b.Started = true; b.Send("Start"); } });
             ForEachLive(b => b.Send("FixedUpdate"));
             ForEachLive(b => b.Send("Update"));
             foreach (Coroutine c in Coroutines.ToArray())
-                if (Coroutines.Contains(c) && c.Owner && c.Owner.gameObject.activeInHierarchy && !c.Step())
+                if (c.StartFrame < Frame && Coroutines.Contains(c) && c.Owner && c.Owner.gameObject.activeInHierarchy && !c.Step())
                     Coroutines.Remove(c);
             ForEachLive(b => b.Send("LateUpdate"));
             EndFrame();

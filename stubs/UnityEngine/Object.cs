@@ -285,6 +285,7 @@ namespace UnityEngine
         internal readonly MonoBehaviour Owner;
         private readonly IEnumerator _routine;
         private float _resumeAt;
+        internal readonly int StartFrame = Engine.Frame;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
