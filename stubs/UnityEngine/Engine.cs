@@ -60,20 +60,28 @@ namespace UnityEngine
         {
             Frame++;
             Time.Advance();
-            ForEachLive(b => { if (!b.Started) { b.Started = true; b.Send("Start"); } });
-            ForEachLive(b => b.Send("FixedUpdate"));
-            ForEachLive(b => b.Send("Update"));
+            ForEachLive(null);
+            ForEachLive("FixedUpdate");
+            ForEachLive("Update");
             foreach (Coroutine c in Coroutines.ToArray())
                 if (c.StartFrame < Frame && Coroutines.Contains(c) && c.Owner && c.Owner.gameObject.activeInHierarchy && !c.Step())
                     Coroutines.Remove(c);
-            ForEachLive(b => b.Send("LateUpdate"));
+            ForEachLive("LateUpdate");
             EndFrame();
         }
 
-        private static void ForEachLive(Action<Behaviour> message)
+        /// <summary>Sends the message to each live behaviour, starting it first if it has not started.</summary>
+        private static void ForEachLive(string message)
         {
             foreach (Behaviour b in LiveObjects().SelectMany(g => g.Components).OfType<Behaviour>().ToArray())
-                if (b.Enabled && !b.destroyed) message(b);
+            {
+                if (b.Enabled && !b.destroyed && !b.Started)
+                {
+                    b.Started = true;
+                    b.Send("Start");
+                }
+                if (message != null && b.Enabled && !b.destroyed) b.Send(message);
+            }
         }
 
         private static void EndFrame()
