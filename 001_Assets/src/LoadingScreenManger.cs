@@ -3,7 +3,7 @@
  * opens the loading scene at build index 2. In Start, the instance in that scene begins an async
  * load of the target and survives the scene change. It shows DoneText and destroys itself one
  * frame later: when any scene other than City finishes loading, or, for City, when ControllerGame
- * raises gameInitialized.
+ * raises gameInitialized. The loading visuals (Progress, Beginning, Done, Overlay) follow the load.
  */
 using System.Collections;
 using Assets.Scripts.SniperCity.Controllers;

@@ -13,8 +13,8 @@ namespace RAIN.Perception.Sensors
     [Serializable]
     public class RAINSensor
     {
-        /// <summary>ALL: every match; BEST: the nearest only.</summary>
-        public enum MatchType { ALL, BEST }
+        /// <summary>ALL: every match.</summary>
+        public enum MatchType { ALL }
 
         public string SensorName;
         public float Range;
@@ -48,11 +48,6 @@ namespace RAIN.Perception
                 {
                     found.Add(aspect);
                 }
-            }
-            found.Sort((a, b) => Vector3.Distance(eye, a.Position).CompareTo(Vector3.Distance(eye, b.Position)));
-            if (matchType == RAINSensor.MatchType.BEST && found.Count > 1)
-            {
-                found.RemoveRange(1, found.Count - 1);
             }
             return found;
         }

@@ -39,8 +39,6 @@ namespace UnityEngine
 
         public static void AddScene(int buildIndex, string name, Action build) { Scenes[buildIndex] = (name, build); }
 
-        internal static int SceneIndex(string name) { return Scenes.First(s => s.Value.Name == name).Key; }
-
         /// <summary>Marks a tree as a prefab: nothing finds, wakes or updates it; its copies are live.</summary>
         public static void MakePrefab(GameObject root) { root.IsPrefabRoot = true; }
 
@@ -198,15 +196,12 @@ namespace UnityEngine
         public static float timeScale { get { return _timeScale; } set { _timeScale = value; } }
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get { return Engine.Step; } }
-        public static float fixedDeltaTime { get { return deltaTime; } }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
 
         internal static void Advance()
         {
             deltaTime = Engine.Step * _timeScale;
             time += deltaTime;
-            unscaledTime += Engine.Step;
         }
     }
 
@@ -250,16 +245,12 @@ namespace UnityEngine.SceneManagement
         /// <summary>The scene swaps at the end of the frame.</summary>
         public static void LoadScene(int sceneBuildIndex) { Engine.RequestScene(sceneBuildIndex); }
 
-        public static void LoadScene(string sceneName) { LoadScene(Engine.SceneIndex(sceneName)); }
-
         /// <summary>Progress rises over frames to 0.9, then the scene swaps.</summary>
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex)
         {
             Engine.PendingLoad = new AsyncOperation(sceneBuildIndex);
             return Engine.PendingLoad;
         }
-
-        public static Scene GetActiveScene() { return new Scene(Engine.SceneName, Engine.CurrentScene); }
 
         internal static void RaiseLoaded(Scene scene)
         {

@@ -81,8 +81,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { if (obj) Engine.DestroyQueue.Add(obj); }
 
-        public static void Destroy(Object obj, float delay) { Destroy(obj); }
-
         public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 
         public static void DontDestroyOnLoad(Object target)
@@ -119,8 +117,6 @@ namespace UnityEngine
         [NonSerialized] internal bool IsPrefabRoot;
         [NonSerialized] private Transform _transform;
         private bool _active = true;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name) : this(name, typeof(Transform)) { }
 
@@ -264,8 +260,6 @@ namespace UnityEngine
             if (c.Step()) Engine.Coroutines.Add(c);
             return c;
         }
-
-        public void StopAllCoroutines() { Engine.Coroutines.RemoveAll(c => c.Owner == this); }
 
         public static void print(object message) { Debug.Log(message); }
     }

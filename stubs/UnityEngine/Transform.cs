@@ -62,8 +62,6 @@ namespace UnityEngine
             if (worldPosition != position) rotation = Quaternion.LookRotation(worldPosition - position, worldUp);
         }
 
-        public void LookAt(Transform target) { LookAt(target.position); }
-
         /// <summary>Keeps the world position and rotation, as Unity does by default.</summary>
         public void SetParent(Transform parent, bool worldPositionStays = true)
         {
@@ -93,8 +91,6 @@ namespace UnityEngine
             _parent.Children.Remove(this);
             _parent.Children.Add(this);
         }
-
-        public int GetSiblingIndex() { return _parent == null ? 0 : _parent.Children.IndexOf(this); }
 
         internal IEnumerable<Transform> Tree() { return new[] { this }.Concat(Children.ToArray().SelectMany(c => c.Tree())); }
 

@@ -24,14 +24,12 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { Listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { Listeners.Remove(call); }
         public void Invoke() { foreach (UnityAction call in Listeners.ToArray()) call(); }
     }
 
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { Listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { Listeners.Remove(call); }
         public void Invoke(T0 arg0) { foreach (UnityAction<T0> call in Listeners.ToArray()) call(arg0); }
     }
 }
