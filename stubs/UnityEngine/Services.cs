@@ -134,7 +134,7 @@ namespace UnityEngine
         public int width { get; protected set; }
         public int height { get; protected set; }
 
-        /// <summary>RGB pixels, bottom row first; blank, as nothing renders here.</summary>
+        /// <summary>RGB pixels; blank, as nothing renders here.</summary>
         internal byte[] Pixels;
 
         protected Texture(int width, int height)
