@@ -116,6 +116,27 @@ public class RuleTests
         }
         finally { game.OnFinishedGame = old; }
         Assert.Equal(new[] { Finished.Complete, Finished.EnemysDead }, ends);
+        MainController.GetInstance().SetLevelId(29);
+        MainController.GetInstance().SetNextLevelId();
+        Assert.Equal(29, MainController.GetInstance().Level);
+    }
+
+    [Fact]
+    public void ReloadTakesNoMoreThanTheReserveHolds()
+    {
+        Program.Register();
+        MainController.GetInstance().Initialize();
+        MainController.GetInstance().SetLevelId(0);
+        Engine.Start(1);
+        Frames(2);
+        var weapons = Object.FindObjectOfType<Assets.Scripts.SniperCity.Behaviour.Managers.WeaponsManager>();
+        weapons.Weapon.Ammo = 3;
+        for (int shot = 0; shot < 6; shot++)
+        {
+            weapons.FireWeapon();
+            Frames(100);
+        }
+        Assert.Equal((3, 0), (weapons.Weapon.CurrentCage, weapons.Weapon.Ammo));
     }
 
     [Fact]
@@ -160,11 +181,12 @@ public class RuleTests
     }
 
     [Fact]
-    public void MatrixScaleIsRowLengthsAndDeterminantIsOfThe3x3()
+    public void MatrixScaleIsColumnLengthsAndDeterminantIsOfThe3x3()
     {
-        var m = new Matrix4x4 { m00 = 1f, m01 = 4f, m02 = 8f, m03 = 5f, m10 = 2f, m11 = 3f, m12 = 6f, m20 = 12f, m21 = 15f, m22 = 16f, m33 = 1f };
-        Assert.Equal(new Vector3(9f, 7f, 25f), m.GetScale());
-        Assert.Equal(70f, m.GetDeterminant(), 4);
+        // A quarter turn about z of the scale (2, 3, 4), moved by (5, 0, 0).
+        var m = new Matrix4x4 { m01 = -3f, m03 = 5f, m10 = 2f, m22 = 4f, m33 = 1f };
+        Assert.Equal(new Vector3(2f, 3f, 4f), m.GetScale());
+        Assert.Equal(24f, m.GetDeterminant(), 4);
     }
 
     [Fact]

@@ -101,7 +101,9 @@ public class CommunicationManager
             return;
         }
 
-        // Indexed loop over the live list; null entries are skipped.
+        // Indexed loop over a copy of the list, so a subscriber that unsubscribes while it handles
+        // the message makes the next one miss nothing; null entries are skipped.
+        channelList = new List<CommunicationElement>(channelList);
         for (int i = 0; i < channelList.Count; i++)
         {
             CommunicationElement lCommunicationElement = channelList[i];

@@ -16,12 +16,12 @@ public class ScreenshotTakerPro : UnityEngine.MonoBehaviour {
             UnityEngine.Camera currentCamera = null, anotherCamera = null;
             UnityScript.Lang.Array arr = (UnityScript.Lang.Array)cameras;
             for (int x=0; x < arr.length; x++) {
-                currentCamera = (UnityEngine.Camera)arr[0];
                 anotherCamera = (UnityEngine.Camera)arr[x];
-                if (anotherCamera.depth <= currentCamera.depth) {
-                    arr.Unshift(arr[x]);
-                    arr.RemoveAt(x + 1);
+                int y = x;
+                for (; y > 0 && (currentCamera = (UnityEngine.Camera)arr[y - 1]).depth > anotherCamera.depth; y--) {
+                    arr[y] = currentCamera;
                 }
+                arr[y] = anotherCamera;
             }
             cameras = arr.ToBuiltin(typeof(UnityEngine.Camera)) as UnityEngine.Camera[];
             UnityEngine.RenderTexture renderTexture = null;

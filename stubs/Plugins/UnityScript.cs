@@ -18,15 +18,6 @@ namespace UnityScript.Lang
 
         public object this[int index] { get { return _items[index]; } set { _items[index] = value; } }
 
-        /// <summary>Puts the item in front; returns the new length.</summary>
-        public int Unshift(object item)
-        {
-            _items.Insert(0, item);
-            return _items.Count;
-        }
-
-        public void RemoveAt(int index) { _items.RemoveAt(index); }
-
         public System.Array ToBuiltin(System.Type type)
         {
             System.Array result = System.Array.CreateInstance(type, _items.Count);

@@ -9,10 +9,10 @@ namespace GARRITIX
     {
         public static Vector3 GetScale(this Matrix4x4 mat)
         {
-            // Each component is the length of one row of the upper 3x3 block, so a row (0, 3, 4)
-            // gives 5.
-            return new Vector3(Vector3.Magnitude(new Vector3(mat.m00, mat.m01, mat.m02)),
-                       Vector3.Magnitude(new Vector3(mat.m10, mat.m11, mat.m12)), Vector3.Magnitude(new Vector3(mat.m20, mat.m21, mat.m22)));
+            // Each component is the length of one column of the upper 3x3 block (the scaled axis),
+            // so a column (0, 3, 4) gives 5.
+            return new Vector3(Vector3.Magnitude(new Vector3(mat.m00, mat.m10, mat.m20)),
+                       Vector3.Magnitude(new Vector3(mat.m01, mat.m11, mat.m21)), Vector3.Magnitude(new Vector3(mat.m02, mat.m12, mat.m22)));
         }
 
         public static float GetDeterminant(this Matrix4x4 mat)

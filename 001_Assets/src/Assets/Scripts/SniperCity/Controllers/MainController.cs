@@ -91,7 +91,7 @@ namespace Assets.Scripts.SniperCity.Controllers
 
         public void SetNextLevelId()
         {
-            if (_levelId < Config.GetInstance().Levels.Length)
+            if (_levelId + 1 < Config.GetInstance().Levels.Length)
             {
                 _levelId++;
             }

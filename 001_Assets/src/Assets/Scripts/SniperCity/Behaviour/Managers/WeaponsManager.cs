@@ -66,9 +66,9 @@ namespace Assets.Scripts.SniperCity.Behaviour.Managers
 
         public void ScopeHandler(float multiplicity)
         {
-            if (_zoomValue < (int)multiplicity)
+            for (int i = _zoomValue; i < (int)multiplicity; i++)
                 _weapon.ZoomIn();
-            else if (_zoomValue > (int)multiplicity)
+            for (int i = _zoomValue; i > (int)multiplicity; i--)
                 _weapon.ZoomOut();
 
             _zoomValue = (int)multiplicity;

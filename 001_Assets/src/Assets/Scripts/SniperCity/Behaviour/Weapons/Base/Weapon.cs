@@ -377,8 +377,8 @@ namespace Assets.Scripts.SniperCity.Behaviour.Weapons.Base
                 _currentCage--;
                 if (_currentCage < 0 && Ammo != 0)
                 {
-                    Ammo -= Cage;
-                    _currentCage = Cage;
+                    _currentCage = Mathf.Min(Cage, Ammo);
+                    Ammo -= _currentCage;
                     var reloadParameter = Anim.parameters.SingleOrDefault(p => p.name == "Reload");
                     if (reloadParameter != null)
                     {
