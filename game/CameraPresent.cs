@@ -54,7 +54,7 @@ public class CameraPresent : MonoBehaviour
         if(IsPresent)
             return;
         _currentCamera = GetComponent<Camera>();
-        transform.position = Bullet.position - Bullet.forward * 0.25f + Bullet.transform.up*0.15f;
+        transform.position = Bullet.position - Bullet.forward * 0.25f + Bullet.up*0.15f;
         _otherCameras = FindObjectsOfType<Camera>().ToList();
         // The main camera is left out of the list because it is switched separately; the list
         // decides exactly which cameras DeactivateCamera turns back on.

@@ -29,14 +29,14 @@ public class GunShowcase : MonoBehaviour
         
         foreach (var item in Config.GetInstance().Inventory.Items)
         {
-            var tmp = new GameObject(item.Id).AddComponent<Image>();
-            tmp.GetComponent<Image>().preserveAspect = true;
-            tmp.GetComponent<Image>().sprite = Resources.Load<Sprite>(Path.Combine("GunIcon", item.Id));
-            tmp.transform.SetParent(Content);
+            var icon = new GameObject(item.Id).AddComponent<Image>();
+            icon.preserveAspect = true;
+            icon.sprite = Resources.Load<Sprite>(Path.Combine("GunIcon", item.Id));
+            icon.transform.SetParent(Content);
             // Zero local position and unit scale, so the new icon sits at the parent's origin at
             // its natural size.
-            tmp.transform.localPosition = Vector3.zero;
-            tmp.transform.localScale = Vector3.one;
+            icon.transform.localPosition = Vector3.zero;
+            icon.transform.localScale = Vector3.one;
         }
         ChangeItem(_index);
 

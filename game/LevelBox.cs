@@ -22,7 +22,7 @@ public class LevelBox : MonoBehaviour
     {
         if (_isInit)
             return;
-        SetLastCompletedLevel();
+        SetLastOpenLevel();
         var count = 0;
         for (var i = 0; i < Containers.Length; i++)
             Containers[i].FillContainer(ref Config.GetInstance().Levels, ref Level, ref count, ref Group);
@@ -30,14 +30,14 @@ public class LevelBox : MonoBehaviour
         _isInit = true;
     }
 
-    private void SetLastCompletedLevel()
+    private void SetLastOpenLevel()
     {
-        // With levels 0 to 2 open and level 3 locked, tmp ends at 2; with no level open it stays
-        // 0.
-        var tmp = 0;
+        // With levels 0 to 2 open and level 3 locked, lastOpen ends at 2; with no level open it
+        // stays 0.
+        var lastOpen = 0;
         for (var i = 0; i < Config.GetInstance().Levels.Length; i++)
             if (Config.GetInstance().Levels[i].Access)
-                tmp = i;
-        MainController.GetInstance().SetLevelId(tmp);
+                lastOpen = i;
+        MainController.GetInstance().SetLevelId(lastOpen);
     }
 }

@@ -29,7 +29,7 @@ public class Radar : MonoBehaviour
 
     public void Initialize()
     {
-        _enemys = FindObjectsOfType<AIRig>() as AIRig[];
+        _enemys = FindObjectsOfType<AIRig>();
         _blips = new UnityEngine.UI.Image[_enemys.Length];
         for (int i = 0; i < _enemys.Length; i++)
         {

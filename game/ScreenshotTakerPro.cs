@@ -4,10 +4,10 @@ public class ScreenshotTakerPro : UnityEngine.MonoBehaviour {
     }
     public void Update() {
         if (UnityEngine.Input.GetKeyDown("p") || UnityEngine.Input.GetKeyDown("o")) {
-            bool useSpecialPipxelCamera = UnityEngine.Input.GetKeyDown("o");
+            bool useSpecialPixelCamera = UnityEngine.Input.GetKeyDown("o");
             int WIDTH = 4444;
             int HEIGHT = 2500;
-            if (!useSpecialPipxelCamera) {
+            if (!useSpecialPixelCamera) {
                 WIDTH = UnityEngine.Screen.width;
                 HEIGHT = UnityEngine.Screen.height;
             }
@@ -26,24 +26,23 @@ public class ScreenshotTakerPro : UnityEngine.MonoBehaviour {
             cameras = arr.ToBuiltin(typeof(UnityEngine.Camera)) as UnityEngine.Camera[];
             UnityEngine.RenderTexture renderTexture = null;
             foreach (UnityEngine.Camera camera in cameras) {
-                if (useSpecialPipxelCamera) {
+                if (useSpecialPixelCamera) {
                     renderTexture = new UnityEngine.RenderTexture(WIDTH, HEIGHT, 24, UnityEngine.RenderTextureFormat.RGB565);
                     camera.targetTexture = renderTexture;
                     camera.Render();
                 }
-                UnityEngine.Texture2D image = null;
-                image = new UnityEngine.Texture2D(WIDTH, HEIGHT, UnityEngine.TextureFormat.RGB24, false);
-                if (useSpecialPipxelCamera) UnityEngine.RenderTexture.active = renderTexture;
+                UnityEngine.Texture2D image = new UnityEngine.Texture2D(WIDTH, HEIGHT, UnityEngine.TextureFormat.RGB24, false);
+                if (useSpecialPixelCamera) UnityEngine.RenderTexture.active = renderTexture;
                 image.ReadPixels(new UnityEngine.Rect(0, 0, WIDTH, HEIGHT), 0, 0, false);
-                if (useSpecialPipxelCamera) UnityEngine.RenderTexture.active = null;
+                if (useSpecialPixelCamera) UnityEngine.RenderTexture.active = null;
                 camera.targetTexture = null;
-                if (useSpecialPipxelCamera) UnityEngine.Object.Destroy(renderTexture);
-                byte[] b = image.EncodeToPNG();
-                System.IO.File.WriteAllBytes("" + ((UnityEngine.Application.platform == UnityEngine.RuntimePlatform.OSXEditor || UnityEngine.Application.platform == UnityEngine.RuntimePlatform.WindowsEditor)
+                if (useSpecialPixelCamera) UnityEngine.Object.Destroy(renderTexture);
+                byte[] png = image.EncodeToPNG();
+                System.IO.File.WriteAllBytes(((UnityEngine.Application.platform == UnityEngine.RuntimePlatform.OSXEditor || UnityEngine.Application.platform == UnityEngine.RuntimePlatform.WindowsEditor)
                                         ? UnityEngine.Application.dataPath + "/screenshots/screen"
                                         : UnityEngine.Application.dataPath + "/../screenshots/screen") 
                                         + System.DateTime.Now.ToString("dd-MM-yyyy_HH-mm-ss") + " "
-                                        + numberBase + ".png", b);
+                                        + numberBase + ".png", png);
                 numberBase++;
                 UnityEngine.Object.DestroyImmediate(image);
             }

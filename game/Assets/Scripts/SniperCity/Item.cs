@@ -37,8 +37,7 @@ namespace Assets.Scripts.SniperCity
 
         private Sprite LoadSprite(string id)
         {
-            Sprite result = Resources.Load<Sprite>(Path.Combine("GunIcon", id));
-            return result;
+            return Resources.Load<Sprite>(Path.Combine("GunIcon", id));
         }
 
     }

@@ -60,9 +60,7 @@ namespace Assets.Scripts.SniperCity
         /// </summary>
         public int GetMaxMoney(int enemyCount)
         {
-            int result = 0;
-            result = 100 * enemyCount + Values.CompletingLevel + Values.Health;
-            return result;
+            return Values.Headshot * enemyCount + Values.CompletingLevel + Values.Health;
         }
 
         public int GetAmountMoney(List<Kill> kills, float health)

@@ -115,9 +115,7 @@ namespace Assets.Scripts.SniperCity.Behaviour.UI.Panels
 
         private Sprite LoadSprite(string id)
         {
-            Sprite sprite = Resources.Load<Sprite>(Path.Combine("GunIcon", id));
-
-            return sprite;
+            return Resources.Load<Sprite>(Path.Combine("GunIcon", id));
         }
     }
 }
