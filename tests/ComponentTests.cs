@@ -1,12 +1,12 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>C2: the guards' marker, run in the engine stand-in.</summary>
+/// <summary>The guards' marker, run in the engine stand-in.</summary>
 [Collection("Engine")]
 public class ComponentTests
 {
     [Fact]
-    public void C2_BillboardFacesTheCameraEachFrame()
+    public void BillboardFacesTheCameraEachFrame()
     {
         var camera = new GameObject("Camera", typeof(Camera)).GetComponent<Camera>();
         var marker = new GameObject("Marker").AddComponent<Billboard>();

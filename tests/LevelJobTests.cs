@@ -1,13 +1,13 @@
 using System.Linq;
 using Xunit;
 
-/// <summary>The loading screen's and the level's jobs (L1, G1-G12), played through the start.</summary>
+/// <summary>The loading screen's and the level's jobs, played through the start.</summary>
 public class LevelJobTests
 {
     private const string Level1 = "click Play; click Play; wait 1";
 
     [Fact]
-    public void L1_LoadingScreenShowsTheLoadThenGoes()
+    public void LoadingScreenShowsTheLoadThenGoes()
     {
         string[] shows = Play.Shows(Play.Run("click Play; click Play; wait 0.02; show; wait 0.02; show; wait 0.06; show; wait 0.02; show; click Pause; click Menu; wait 0.1; show"));
         Assert.Contains("scene Loading", shows[0]);
@@ -21,7 +21,7 @@ public class LevelJobTests
     }
 
     [Fact]
-    public void G1_LevelStartsWithTheGunHealthRadarAndMirroredControls()
+    public void LevelStartsWithTheGunHealthRadarAndMirroredControls()
     {
         string screen = Play.Run(Level1 + "; show");
         Assert.Contains("sniper yaw 0 pitch 0 health 100", screen);
@@ -35,7 +35,7 @@ public class LevelJobTests
     }
 
     [Fact]
-    public void G2_JoystickTurnsTheSniperFasterWithMoreSensitivity()
+    public void JoystickTurnsTheSniperFasterWithMoreSensitivity()
     {
         const string turn = "; drag Joystick 300 400; show; wait 0.08; release Joystick; show; wait 1; show";
         string[] shows = Play.Shows(Play.Run(Level1 + turn));
@@ -51,7 +51,7 @@ public class LevelJobTests
     }
 
     [Fact]
-    public void G3_G6_RadarPlacesAndColoursGuardsThatSeeAndAlarm()
+    public void RadarPlacesAndColoursGuardsThatSeeAndAlarm()
     {
         string[] shows = Play.Shows(Play.Run("click Play; click Play; wait 0.5; show; drag Joystick 100 0; wait 0.18; release Joystick; show; wait 4; show"));
         Assert.Contains("Blip red at (0, 125)\n      Blip red at (34.14, 171.64)", shows[0]);
@@ -66,7 +66,7 @@ public class LevelJobTests
     }
 
     [Fact]
-    public void G4_ScopeZoomsThroughTheGunsStepsAndBack()
+    public void ScopeZoomsThroughTheGunsStepsAndBack()
     {
         string[] shows = Play.Shows(Play.Run(Level1 + "; click Aim; wait 1; show; slide Zoom 1; wait 1; show; click Aim; show"));
         Assert.Contains("Scope\n      Zoom [slider 0 of 0-2]", shows[0]);
@@ -81,7 +81,7 @@ public class LevelJobTests
     }
 
     [Fact]
-    public void G5_G7_G8_ShotsKillByBodyAndHeadAndWinTheLevel()
+    public void ShotsKillByBodyAndHeadAndWinTheLevel()
     {
         string data = Play.NewData();
         string output = Play.Run(Level1 + "; click Fire; show; wait 2; click Fire; wait 2; drag Joystick 100 0; wait 0.18; release Joystick; wait 1; click Fire; wait 0.2; show; wait 2; show", data);
@@ -102,7 +102,7 @@ public class LevelJobTests
     }
 
     [Fact]
-    public void G5_EmptyCageReloadsAndNothingLeftEndsTheGame()
+    public void EmptyCageReloadsAndNothingLeftEndsTheGame()
     {
         string shots = string.Concat(Enumerable.Repeat("; click Fire; wait 2", 5));
         string[] shows = Play.Shows(Play.Run(Level1 + shots + "; show; click Fire; show; wait 1" + shots + "; click Fire; wait 1" + shots + "; show; click Fire; wait 0.6; show; click Replay; wait 1; show"));
@@ -115,7 +115,7 @@ public class LevelJobTests
     }
 
     [Fact]
-    public void G9_SniperKilledLosesTheLevel()
+    public void SniperKilledLosesTheLevel()
     {
         string screen = Play.Run(Level1 + "; wait 45; show");
         Assert.Contains("health 0", screen);
@@ -124,7 +124,7 @@ public class LevelJobTests
     }
 
     [Fact]
-    public void G10_PauseStopsGameTimeUntilResumed()
+    public void PauseStopsGameTimeUntilResumed()
     {
         string[] shows = Play.Shows(Play.Run(Level1 + "; wait 1; click Pause; show; wait 5; show; click Resume; wait 5; show; click Pause; click Menu; wait 1; show"));
         Assert.Contains("time scale 0", shows[0]);
@@ -136,7 +136,7 @@ public class LevelJobTests
     }
 
     [Fact]
-    public void G11_NextLeadsOnAndTheLastLevelCompletes()
+    public void NextLeadsOnAndTheLastLevelCompletes()
     {
         string next = Play.Run(Play.WinLevel1 + "; click Next; wait 1; show");
         Assert.Contains("Ad: interstitial shown", Play.After(next, "click Next"));
@@ -151,7 +151,7 @@ public class LevelJobTests
     }
 
     [Fact]
-    public void G12_GunSelectInPlayBuysAndSwapsTheGun()
+    public void GunSelectInPlayBuysAndSwapsTheGun()
     {
         string[] shows = Play.Shows(Play.Run(Level1 + "; click Aim; click Select; show; click WeaponItem#2/Equip; show; click btn1; click ClosePanel; show", Play.Saved(1, 1500)));
         Assert.Contains("time scale 0", shows[0]);

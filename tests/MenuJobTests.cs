@@ -2,11 +2,11 @@ using System.IO;
 using System.Linq;
 using Xunit;
 
-/// <summary>The menu's jobs (M1-M11, C1, C3, C5), played through the start.</summary>
+/// <summary>The menu's jobs, played through the start.</summary>
 public class MenuJobTests
 {
     [Fact]
-    public void M1_FirstStartSavesDefaultsThatALaterStartLoads()
+    public void FirstStartSavesDefaultsThatALaterStartLoads()
     {
         string data = Play.NewData();
         string first = Play.Run("show; click Settings; slide Sensitivity 2; choose Handed 0; click Apply", data);
@@ -23,14 +23,14 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void M2_PanelsOpenOneAtATimeAndReturnToMain()
+    public void PanelsOpenOneAtATimeAndReturnToMain()
     {
         string[] shows = Play.Shows(Play.Run("show; click Settings; show; click Apply; click Store; show; click Back; click Exit; show; click No; show"));
         Assert.Equal(new[] { "MainPanel", "SettingsPanel", "StorePanel", "PreClosePanel", "MainPanel" }, shows.Select(s => string.Join(",", Play.Panels(s))));
     }
 
     [Fact]
-    public void M3_C1_InfoOpensTheModalDialogInFrontAndOkClosesIt()
+    public void InfoOpensTheModalDialogInFrontAndOkClosesIt()
     {
         string[] shows = Play.Shows(Play.Run("click Info; show; click btn1; show; click Store; click Info; show"));
         Assert.Equal(new[] { "MainPanel", "ModalDialog" }, Play.Panels(shows[0]));
@@ -42,7 +42,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void M4_M5_LevelSelectListsThirtyLevelsAndPlaysTheChosenOne()
+    public void LevelSelectListsThirtyLevelsAndPlaysTheChosenOne()
     {
         string data = Play.Saved(3, 0);
         string output = Play.Run("click Play; show; click Level#4; click Play; wait 1; show", data);
@@ -61,7 +61,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void M6_SettingsShowTheSavedValuesAndTheControlsFollowTheHand()
+    public void SettingsShowTheSavedValuesAndTheControlsFollowTheHand()
     {
         string output = Play.Run("click Settings; show; slide Sensitivity 0.1; choose Handed 0; click Apply; show; click Play; click Play; wait 1; show");
         string[] shows = Play.Shows(output);
@@ -73,7 +73,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void M7_StoreBrowsesEquipsBuysAndRefusesWhatTheCashDoesNotCover()
+    public void StoreBrowsesEquipsBuysAndRefusesWhatTheCashDoesNotCover()
     {
         string data = Play.Saved(1, 1500);
         string output = Play.Run("click Store; click Prev; show; click Next; show; click Equip; show; click btn1; click Next; click Equip; show; click btn1; click Prev; show; click Prev; click Equip; show", data);
@@ -92,13 +92,13 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void M8_CashLabelShowsTheSavedAmount()
+    public void CashLabelShowsTheSavedAmount()
     {
         Assert.Contains("Money \"$1234\"", Play.Run("show", Play.Saved(1, 1234)));
     }
 
     [Fact]
-    public void M9_LinksOpenTheirPages()
+    public void LinksOpenTheirPages()
     {
         string output = Play.Run("click More; click Exit; click Rate");
         Assert.Contains("OpenURL https://play.google.com/store/apps/developer?id=Example+Studio", Play.After(output, "click More"));
@@ -106,7 +106,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void M10_ExitYesQuitsAndNoReturns()
+    public void ExitYesQuitsAndNoReturns()
     {
         string output = Play.Run("click Exit; click No; show; click Exit; click Yes; show");
         Assert.Equal(new[] { "MainPanel" }, Play.Panels(Play.Shows(output)[0]));
@@ -114,7 +114,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void M11_AdsShowWhenReadyAndBannersResetWithTheirPanels()
+    public void AdsShowWhenReadyAndBannersResetWithTheirPanels()
     {
         string output = Play.Run("click Exit; click No; click Play; click Play; wait 1; click Pause; click Replay; wait 1; click Pause; click Replay; wait 1");
         Assert.Contains("Ad: back-screen banners reset", Play.After(output, "click Exit"));
@@ -124,13 +124,13 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void C3_UiCameraSizeFollowsTheScreenHeight()
+    public void UiCameraSizeFollowsTheScreenHeight()
     {
         Assert.Contains("camera UICamera fov 60 size 5.4", Play.Run("show"));
     }
 
     [Fact]
-    public void C5_ScreenshotsOnePngPerCameraAtScreenOrSpecialSize()
+    public void ScreenshotsOnePngPerCameraAtScreenOrSpecialSize()
     {
         string data = Play.NewData();
         Play.Run("key p", data);
